@@ -10,6 +10,10 @@ namespace RegFileConversionWizard
 	{
 		private System.ComponentModel.IContainer components;
 
+		// Chosen on the .reg file and package type pages; the output file page converts with them.
+		public string RegFileName = "";
+		public bool CreateCpf = true;
+
 		public ConversionWizardSheet()
 		{
 			// This call is required by the Windows.Forms Designer.

@@ -30,8 +30,10 @@ namespace ZenlaNia
 		protected override void Abort(int rowNum)
 		{
 			// Clearing the flag makes a later Commit return early without raising ValueChanged.
+			// The grid may abort before any Edit, while there is no control yet.
 			m_bEditing = false;
-			m_control.Visible = false;
+			if (m_control != null)
+				m_control.Visible = false;
 			Invalidate();
 		}
 		
@@ -40,8 +42,9 @@ namespace ZenlaNia
 		protected override bool Commit(CurrencyManager dataSource, int rowNum)
 		{
 			// The control is detached on every commit, even when no edit was active, so a stale
-			// control never stays on the grid.
-			if (m_control.Parent != null)
+			// control never stays on the grid. The grid may commit before any Edit, while there
+			// is no control yet.
+			if (m_control != null && m_control.Parent != null)
 			{
 				m_control.Parent.Controls.Remove(m_control);
 			}
@@ -185,8 +188,8 @@ namespace ZenlaNia
 		
 		protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
 		{
-			// get the control value
-			Control crtl = (Control) GetColumnValueAtRow(source, rowNum); 
+			// get the control value (DBNull on a row past the end gives null)
+			Control crtl = GetColumnValueAtRow(source, rowNum) as Control; 
 
 			// real draw bounds
 			Rectangle rectReal = bounds;

@@ -31,8 +31,8 @@ namespace ZenlaNia
 			Brush backBrush, Brush foreBrush,
 			bool alignToRight)
 		{
-			// get the cell value, this is what we displayed
-			string status = (string) GetColumnValueAtRow(source, rowNum);
+			// get the cell value, this is what we displayed (DBNull on a row past the end gives null)
+			string status = GetColumnValueAtRow(source, rowNum) as string;
 
 			// select a bitmap
 			Bitmap theImage = null;

@@ -76,12 +76,13 @@ namespace ZenlaNia
 			m_dropDown.WindowState     = FormWindowState.Minimized;
 			// Showing the form once while minimized and invisible, then hiding it, forces its
 			// window handle to exist before the first drop-down, so the first click does not flash
-			// it in the normal state.
+			// it in the normal state. ShowInTaskbar is set first: changing it later recreates the
+			// handle, which leaves a stray window on screen.
+			m_dropDown.ShowInTaskbar = false;
 			m_dropDown.Show();
 
 			m_dropDown.Hide();
 			m_dropDown.WindowState = FormWindowState.Normal;
-			m_dropDown.ShowInTaskbar = false;
 			m_dropDown.TopMost       = true;
 			m_dropDown.MaximizeBox   = false;
 			m_dropDown.MinimizeBox   = false;

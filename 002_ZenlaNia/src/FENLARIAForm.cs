@@ -1770,36 +1770,6 @@ namespace ZenlaNia
 			this.m_dataGrid.Name = "m_dataGrid";
 			this.m_dataGrid.Size = new System.Drawing.Size(500, 208);
 			this.m_dataGrid.TabIndex = 2;
-			this.m_dataGrid.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
-            this.dataGridTableStyle29,
-            this.dataGridTableStyle28,
-            this.dataGridTableStyle27,
-            this.dataGridTableStyle26,
-            this.dataGridTableStyle25,
-            this.dataGridTableStyle24,
-            this.dataGridTableStyle23,
-            this.dataGridTableStyle22,
-            this.dataGridTableStyle21,
-            this.dataGridTableStyle20,
-            this.dataGridTableStyle19,
-            this.dataGridTableStyle18,
-            this.dataGridTableStyle17,
-            this.dataGridTableStyle16,
-            this.dataGridTableStyle15,
-            this.dataGridTableStyle14,
-            this.dataGridTableStyle13,
-            this.dataGridTableStyle12,
-            this.dataGridTableStyle11,
-            this.dataGridTableStyle10,
-            this.dataGridTableStyle9,
-            this.dataGridTableStyle8,
-            this.dataGridTableStyle7,
-            this.dataGridTableStyle6,
-            this.dataGridTableStyle5,
-            this.dataGridTableStyle4,
-            this.dataGridTableStyle3,
-            this.dataGridTableStyle2,
-            this.dataGridTableStyle1});
 			// 
 			// dataGridTableStyle28
 			// 
