@@ -99,10 +99,11 @@ namespace ZenlaNia
 			m_bEditing = true;
 
 			// remove the control from its previous parent
-			if (m_control.Parent != null)
+			if (m_control.Parent != null && m_control.Parent != m_grid)
 			{
 				// A control can have only one parent, so it is taken off its previous parent
-				// before the grid adopts it.
+				// before the grid adopts it. One the grid already holds stays, so that it keeps
+				// the focus when the grid edits it again.
 				m_control.Parent.Controls.Remove(m_control);
 			}
 

@@ -397,7 +397,8 @@ namespace ZenlaNia
 			if (strText.StartsWith("\r\n"))
 				m_textBox.Text = strText.Remove(0,2);
 
-			strText = m_textBox.Text.Replace("\r\n", ";");
+			// Mono's text box ends a line with "\n" alone.
+			strText = m_textBox.Text.Replace("\r\n", ";").Replace("\n", ";");
 			if (strText == "")
 				strText = m_origText;
 

@@ -329,6 +329,9 @@ namespace ZenlaNia {
             DataRowCollection rows =
               dataSet.Tables[m_relationName].Rows;
 
+            // Unbound while the rows are replaced: Mono's grid, still editing a cell of the old
+            // rows, otherwise stops taking edits at all.
+            this.DataSource = null;
             this.m_dataTable.Rows.Clear();
 
             this.m_regKeyInfo.Clear();
@@ -2611,7 +2614,10 @@ namespace ZenlaNia {
         private void ComboSelectedIndexChanged(System.Object sender, System.EventArgs e) {
             DataView dataView = (DataView)this.DataSource;
             if (dataView != null) {
-                UpdateRow((Control)sender, dataView[this.CurrentRowIndex].Row);
+                // The combo's own row, not the current one; a combo not in a row yet has none.
+                foreach (DataRow row in this.m_dataTable.Rows)
+                    if (row["Control"] == sender)
+                        UpdateRow((Control)sender, row);
             }
         }
 
@@ -2777,8 +2783,8 @@ namespace ZenlaNia {
 
         /// <summary>
         /// Compares the control's display text with the default to set the Status. Only a Default
-        /// to Changed move adds to the change set. A row that is already Changed keeps the snapshot
-        /// it had when it was first added.
+        /// to Changed move adds to the change set. A row that is already Changed has its snapshot
+        /// replaced, so the change set carries the latest edit.
         /// </summary>
         private void UpdateRow(Control ctrl, DataRow row) {
             // Accept the changes
@@ -2797,6 +2803,9 @@ namespace ZenlaNia {
                         this.m_changedRows.Add(strLineage, row.ItemArray);
                         this.m_strCurChgParamLineage = strLineage;
                     }
+                }
+                else if (this.m_changedRows.Contains(strLineage)) {
+                    this.m_changedRows[strLineage] = row.ItemArray;
                 }
             }
             else {

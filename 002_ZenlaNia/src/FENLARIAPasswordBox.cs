@@ -109,11 +109,14 @@ namespace ZenlaNia
             base.OnKeyPress(e);
         }
 
+        /// <summary>
+        /// The typed password, also once Text shows only its mask.
+        /// </summary>
         public override string GetDataString
         {
             get
             {
-                return Text;
+                return (Text.IndexOf(m_maskChar) != -1) ? m_encryptText : Text;
             }
         }
 
@@ -147,12 +150,13 @@ namespace ZenlaNia
         /// <summary>
         /// The typed text is kept in m_encryptText, and Text is rebuilt with one mask character per
         /// typed character. For example, "1a2b" becomes four copies of m_maskChar. From then on,
-        /// Text holds only the mask.
+        /// Text holds only the mask, and GetDataString gives the typed text.
         /// </summary>
         protected override void OnLostFocus( EventArgs e )
         {
-            // This must be read before Text is cleared, or the typed value is lost.
-            m_encryptText = Text;
+            // This must be read before Text is cleared, or the typed value is lost. Text that is
+            // already the mask keeps the password typed before.
+            m_encryptText = GetDataString;
             Text = "";
             foreach( char tempchar in m_encryptText )
                 Text += m_maskChar;

@@ -98,7 +98,8 @@ namespace ZenlaNia
             binWriter.Write("FENLARIATextBox");
             binWriter.Write(m_dataType);
 
-            binWriter.Write(Text);
+            // The data string, so a password box saves the password and not its mask.
+            binWriter.Write(GetDataString);
         }
 
         virtual public void FromFile(BinaryReader binReader)

@@ -29,9 +29,15 @@ namespace FENLARIA.Tests
 					Interlocked.Increment(ref failed);
 					Console.WriteLine("  Failed {0}\n{1}\n{2}", info.TestDisplayName, info.ExceptionMessage, info.ExceptionStackTrace);
 				};
+				runner.OnTestStarting = info => Console.WriteLine("  Start {0}", info.TestDisplayName);
 				runner.OnExecutionComplete = info => finished.Set();
 				runner.Start(parallel: false);
-				finished.WaitOne();
+				// A test left waiting on a box fails the run instead of holding it.
+				if (!finished.WaitOne(TimeSpan.FromMinutes(10)))
+				{
+					Console.WriteLine("{0} passed, {1} failed, timed out", passed, failed + 1);
+					return 1;
+				}
 				while (runner.Status != AssemblyRunnerStatus.Idle)
 					Thread.Sleep(100);
 			}

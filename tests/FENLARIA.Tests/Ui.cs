@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using ZenlaNia;
 
 // The program's forms share one X display; the tests drive them one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,8 +13,8 @@ using Xunit;
 namespace FENLARIA.Tests
 {
 	/// <summary>
-	/// Reaches the parts the program's forms keep private, and answers the message boxes they
-	/// raise, so a test can follow a job the way a user does.
+	/// Drives FENLARIA as a user does: its menus, its grid's editors and the boxes and file
+	/// dialogs it raises; and reaches the parts its forms keep private.
 	/// </summary>
 	static class Ui
 	{
@@ -28,8 +31,13 @@ namespace FENLARIA.Tests
 
 		public static object Call(object owner, string name, params object[] args)
 		{
-			MethodInfo method = owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-			return method.Invoke(owner, args);
+			for (Type t = owner.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (method != null)
+					return method.Invoke(owner, args);
+			}
+			throw new MissingMethodException(owner.GetType().Name, name);
 		}
 
 		public static T Find<T>(Control parent) where T : Control
@@ -57,24 +65,36 @@ namespace FENLARIA.Tests
 		}
 
 		/// <summary>
-		/// Runs action while answering every modal box it opens with answer; returns the captions
-		/// of the boxes in the order they came.
+		/// Runs action while answering the modal boxes it opens: a file dialog gets the next of
+		/// files typed into its file name box, any other box is closed with answer. Returns the
+		/// captions of the boxes in the order they came.
 		/// </summary>
-		public static List<string> Answering(DialogResult answer, Action action)
+		public static List<string> Answering(DialogResult answer, Action action, params string[] files)
 		{
 			List<string> captions = new List<string>();
+			List<Form> handled = new List<Form>();
+			Queue<string> paths = new Queue<string>(files);
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
-				foreach (Form form in new List<Form>(OpenForms()))
+				List<Form> open = new List<Form>();
+				foreach (Form form in Application.OpenForms)
+					open.Add(form);
+				foreach (Form form in open)
 				{
-					if (form.Modal && !captions.Contains(form.Text + "#" + form.GetHashCode()))
+					if (!form.Modal || handled.Contains(form))
+						continue;
+					handled.Add(form);
+					captions.Add(form.Text);
+					ComboBox fileName = FileNameBox(form);
+					if (fileName != null && paths.Count > 0)
 					{
-						captions.Add(form.Text + "#" + form.GetHashCode());
-						form.DialogResult = answer;
-						form.Close();
+						fileName.Text = paths.Dequeue();
+						(Button(form, "Save") ?? Button(form, "Open")).PerformClick();
 					}
+					else
+						form.DialogResult = answer;
 				}
 			};
 			timer.Start();
@@ -87,13 +107,108 @@ namespace FENLARIA.Tests
 				timer.Stop();
 				timer.Dispose();
 			}
-			return captions.ConvertAll(c => c.Substring(0, c.LastIndexOf('#')));
+			return captions;
 		}
 
-		static IEnumerable<Form> OpenForms()
+		static ComboBox FileNameBox(Control parent)
 		{
-			foreach (Form form in Application.OpenForms)
-				yield return form;
+			foreach (Control child in parent.Controls)
+				if (child.GetType() == typeof(ComboBox) && ((ComboBox)child).DropDownStyle == ComboBoxStyle.DropDown)
+					return (ComboBox)child;
+			return null;
 		}
+
+		/// <summary>
+		/// A path in a folder of the test's own, for a file the program is to create.
+		/// </summary>
+		public static string NewFile(string name)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "fenlaria-tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return Path.Combine(folder, name);
+		}
+
+		#region FENLARIA
+
+		/// <summary>
+		/// Starts FENLARIA on the sample device, as "FENLARIA.exe /device:SC100" does.
+		/// </summary>
+		public static FENLARIAForm Start()
+		{
+			FENLARIAForm form = new FENLARIAForm("SC100");
+			Assert.Empty(Answering(DialogResult.OK, () => form.Show()));
+			return form;
+		}
+
+		/// <summary>
+		/// Closes FENLARIA, answering No should it ask to save.
+		/// </summary>
+		public static void Close(FENLARIAForm form)
+		{
+			Answering(DialogResult.No, () => form.Dispose());
+		}
+
+		public static List<string> Menu(FENLARIAForm form, string menuItem, params string[] files)
+		{
+			return Answering(DialogResult.OK, () => Field<MenuItem>(form, menuItem).PerformClick(), files);
+		}
+
+		public static FENLARIADataGrid Grid(FENLARIAForm form)
+		{
+			return Field<FENLARIADataGrid>(form, "m_dataGrid");
+		}
+
+		public static DataRow Row(FENLARIAForm form, string param)
+		{
+			foreach (DataRow row in Field<DataTable>(Grid(form), "m_dataTable").Rows)
+				if (row["Param"].Equals(param))
+					return row;
+			return null;
+		}
+
+		public static string Status(FENLARIAForm form, string param)
+		{
+			return Row(form, param)["Status"].ToString();
+		}
+
+		public static string ChangedCount(FENLARIAForm form)
+		{
+			return Field<StatusBarPanel>(form, "m_changedParams").Text;
+		}
+
+		/// <summary>
+		/// Shows the parameter's category, clicks its value cell so the grid opens its editor, and
+		/// hands the editor to edit.
+		/// </summary>
+		public static void Edit(FENLARIAForm form, string param, Action<Control> edit)
+		{
+			DataRow row = Row(form, param);
+			FENLARIATreeView tree = Field<FENLARIATreeView>(form, "m_treeView");
+			tree.SelectedNode = Node(tree.Nodes, (int)row["Category"]);
+			FENLARIADataGrid grid = Grid(form);
+			DataView view = (DataView)grid.DataSource;
+			for (int i = 0; i < view.Count; i++)
+				if (view[i].Row == row)
+					grid.CurrentCell = new DataGridCell(i, 2);
+			edit((Control)row["Control"]);
+		}
+
+		public static void Edit(FENLARIAForm form, string param, string text)
+		{
+			Edit(form, param, editor => editor.Text = text);
+		}
+
+		static TreeNode Node(TreeNodeCollection nodes, int category)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				TreeNode found = ((int)node.Tag == category) ? node : Node(node.Nodes, category);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		#endregion
 	}
 }
