@@ -79,6 +79,23 @@ namespace FENLARIA.Tests
 		}
 
 		[Fact]
+		public void CpfExportsPackTheMatchingXml()
+		{
+			FENLARIAForm form = Ui.Start();
+			Ui.Edit(form, "DeviceName", "Dock7");
+
+			foreach (string[] kind in new[] { new[] { "menuItemCreateCpfFile", "menuItemCreateXmlFile" }, new[] { "menuItemCreateAllCpfFile", "menuItemCreateAllXmlFile" } })
+			{
+				string cpf = Ui.NewFile("export.cpf");
+				Ui.Menu(form, kind[0], cpf);
+				var files = Ui.Unpack(cpf);
+				Assert.Equal(new[] { "_setup.xml" }, files.Keys);
+				Assert.Equal(Export(form, kind[1], "export.xml"), files["_setup.xml"]);
+			}
+			Ui.Close(form);
+		}
+
+		[Fact]
 		public void APasswordIsExportedAsTypedOnceMasked()
 		{
 			FENLARIAForm form = Ui.Start();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -71,7 +72,14 @@ namespace FENLARIA.Tests
 		/// </summary>
 		public static List<string> Answering(DialogResult answer, Action action, params string[] files)
 		{
-			List<string> captions = new List<string>();
+			return Dialogs(answer, action, files).ConvertAll(form => form.Text);
+		}
+
+		/// <summary>
+		/// As Answering, but returns the boxes themselves, closed.
+		/// </summary>
+		public static List<Form> Dialogs(DialogResult answer, Action action, params string[] files)
+		{
 			List<Form> handled = new List<Form>();
 			Queue<string> paths = new Queue<string>(files);
 			Timer timer = new Timer();
@@ -86,7 +94,6 @@ namespace FENLARIA.Tests
 					if (!form.Modal || handled.Contains(form))
 						continue;
 					handled.Add(form);
-					captions.Add(form.Text);
 					ComboBox fileName = FileNameBox(form);
 					if (fileName != null && paths.Count > 0)
 					{
@@ -107,7 +114,7 @@ namespace FENLARIA.Tests
 				timer.Stop();
 				timer.Dispose();
 			}
-			return captions;
+			return handled;
 		}
 
 		static ComboBox FileNameBox(Control parent)
@@ -126,6 +133,21 @@ namespace FENLARIA.Tests
 			string folder = Path.Combine(Path.GetTempPath(), "fenlaria-tests", Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			return Path.Combine(folder, name);
+		}
+
+		/// <summary>
+		/// Unpacks a cabinet with Debian's gcab; returns its files' names and texts.
+		/// </summary>
+		public static Dictionary<string, string> Unpack(string cab)
+		{
+			string folder = Path.GetDirectoryName(NewFile("unpacked"));
+			Process gcab = Process.Start(new ProcessStartInfo("gcab", "-x -C \"" + folder + "\" \"" + cab + "\"") { UseShellExecute = false });
+			gcab.WaitForExit();
+			Assert.Equal(0, gcab.ExitCode);
+			Dictionary<string, string> files = new Dictionary<string, string>();
+			foreach (string file in Directory.GetFiles(folder))
+				files.Add(Path.GetFileName(file), File.ReadAllText(file));
+			return files;
 		}
 
 		#region FENLARIA
