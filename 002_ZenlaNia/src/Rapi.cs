@@ -108,17 +108,14 @@ namespace ZenlaNia
 		
 		#region Structures
 		/// <summary>
-		/// Explicit offsets 0, 4 and 8 match the native layout only for 4 byte pointers, i.e. a 32
-		/// bit process.
+		/// Sequential, so the fields get the native offsets for the process's pointer size: 0, 4
+		/// and 8 in a 32 bit process, 0, 8 and 16 in a 64 bit one.
 		/// </summary>
-		[StructLayout(LayoutKind.Explicit)]
+		[StructLayout(LayoutKind.Sequential)]
 		private struct RAPIINIT 
 		{
-			[FieldOffset(0)]
 				public int  cbsize;
-			[FieldOffset(4)]
 				public IntPtr heRapiInit;
-			[FieldOffset(8)]
 				public IntPtr hrRapiInit;
 		}
 		#endregion
