@@ -329,8 +329,13 @@ namespace ZenlaNia {
             DataRowCollection rows =
               dataSet.Tables[m_relationName].Rows;
 
-            // Unbound while the rows are replaced: Mono's grid, still editing a cell of the old
-            // rows, otherwise stops taking edits at all.
+            // The open cell edit is ended first, as Windows' grid does when its data changes: the
+            // editor commits to its own row and leaves the grid. The grid takes the editor's focus
+            // first, or Mono hands it back to the grid, which opens the editor again. Unbound
+            // while the rows are replaced: Mono's grid otherwise stops taking edits at all.
+            if (this.ContainsFocus)
+                this.Focus();
+            this.EndEdit(this.TableStyles[0].GridColumnStyles["Control"], this.CurrentRowIndex, false);
             this.DataSource = null;
             this.m_dataTable.Rows.Clear();
 

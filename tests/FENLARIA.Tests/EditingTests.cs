@@ -49,6 +49,20 @@ namespace FENLARIA.Tests
 		}
 
 		[Fact]
+		public void AnEditorOpenWhileTheGridReloadsGivesNoOtherRowItsValue()
+		{
+			FENLARIAForm form = Ui.Start();
+			Ui.Edit(form, "Language", editor => { });
+			Ui.Field<MenuItem>(form, "menuItemDevice").MenuItems[0].PerformClick();
+			Ui.Edit(form, "ServerAddress", editor => { });
+
+			Assert.Equal("Default", Ui.Status(form, "DeviceName"));
+			Assert.Equal(": 0", Ui.ChangedCount(form));
+			Assert.Equal("", ExportTests.Export(form, "menuItemCreateRegFile", "none.reg"));
+			Ui.Close(form);
+		}
+
+		[Fact]
 		public void ExitWithUnsavedChangesAsksFirstAndCancelStays()
 		{
 			FENLARIAForm form = Ui.Start();

@@ -11,7 +11,7 @@ namespace FENLARIA.Tests
 		const string DeviceKey = "[HKEY_LOCAL_MACHINE\\Software\\Corvane\\SC100]";
 		const string ScanningKey = "[HKEY_LOCAL_MACHINE\\Software\\Corvane\\SC100\\Scanning]";
 
-		static string Export(FENLARIAForm form, string menuItem, string name)
+		internal static string Export(FENLARIAForm form, string menuItem, string name)
 		{
 			string file = Ui.NewFile(name);
 			Ui.Menu(form, menuItem, file);
