@@ -1,4 +1,3 @@
-using System.IO;
 using System.Windows.Forms;
 using Xunit;
 using ZenlaNia;
@@ -42,9 +41,7 @@ namespace FENLARIA.Tests
 
 			Assert.Equal("Scanner9", Ui.Row(form, "DeviceName")["Value"]);
 			Assert.Equal("Default", Ui.Status(form, "Language"));
-			string reg = Ui.NewFile("all.reg");
-			Ui.Menu(form, "menuItemCreateAllRegFile", reg);
-			Assert.Contains("\"DeviceName\"=\"Scanner9\"", File.ReadAllText(reg));
+			Assert.Contains("\"DeviceName\"=\"Scanner9\"", ExportTests.Export(form, "menuItemCreateAllRegFile", "all.reg"));
 			Ui.Close(form);
 		}
 
