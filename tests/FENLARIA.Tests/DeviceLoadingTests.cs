@@ -16,15 +16,14 @@ namespace FENLARIA.Tests
 		[Fact]
 		public void StartFindsTheTemplateAndLoadsTheNamedDevice()
 		{
-			using (FENLARIAForm form = new FENLARIAForm("SC100"))
+			using (FENLARIAForm form = Ui.Start())
 			{
-				Assert.Empty(Ui.Answering(DialogResult.OK, () => form.Show()));
 				MenuItem deviceMenu = Ui.Field<MenuItem>(form, "menuItemDevice");
 				Assert.Equal(new[] { "SC100" }, deviceMenu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
 				Assert.True(deviceMenu.MenuItems[0].Checked);
 
 				FENLARIATreeView tree = Ui.Field<FENLARIATreeView>(form, "m_treeView");
-				FENLARIADataGrid grid = Ui.Field<FENLARIADataGrid>(form, "m_dataGrid");
+				FENLARIADataGrid grid = Ui.Grid(form);
 				Assert.Equal("Device", tree.Nodes[0].Text);
 				Assert.Equal("Scanning", tree.Nodes[0].Nodes[0].Text);
 				Assert.Equal(new[] { "DeviceName", "SerialNumber", "Language", "ServerAddress", "AdminPassword", "AllowedHosts" }, Params(grid));
