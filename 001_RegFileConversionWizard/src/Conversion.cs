@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Xml;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Diagnostics;
 
@@ -127,8 +128,8 @@ namespace RegFileConversionWizard
 
                     if (arrKeys[1].StartsWith("\"")) // String value
                     {
-                        // Only the outer quotes are removed; escape sequences are kept as written.
-                        s = arrKeys[1].Substring(1, arrKeys[1].Length - 2);
+                        // The outer quotes are removed and the .reg escapes (\\ and \") decoded.
+                        s = Regex.Replace(arrKeys[1].Substring(1, arrKeys[1].Length - 2), @"\\(.)", "$1");
                         xmlWriter.WriteAttributeString("value", s);
                         xmlWriter.WriteAttributeString("datatype", "string");
                     }
@@ -389,10 +390,10 @@ namespace RegFileConversionWizard
 
                     if (arrKeys[1].StartsWith("\"")) // String value
                     {
-                        sValue = arrKeys[1].Substring(1, arrKeys[1].Length - 2);
-						// The quoted .reg text is written with its quotes, giving for example:
-						// HKCU,Software\X,Name,0x00000000,"text".
-						sWriter.WriteLine(s + "," + sPath + "," + sValueName + "," + sStringType + "," + arrKeys[1]);
+                        sValue = Regex.Replace(arrKeys[1].Substring(1, arrKeys[1].Length - 2), @"\\(.)", "$1");
+						// The decoded text is written quoted, with its quotes doubled as INF wants,
+						// giving for example: HKCU,Software\X,Name,0x00000000,"text".
+						sWriter.WriteLine(s + "," + sPath + "," + sValueName + "," + sStringType + ",\"" + sValue.Replace("\"", "\"\"") + "\"");
 					}
                     else if (arrKeys[1].StartsWith("dword")) // DWord value
                     {

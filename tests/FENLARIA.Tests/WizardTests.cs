@@ -12,6 +12,7 @@ namespace FENLARIA.Tests
 		const string Reg = "REGEDIT4\r\n\r\n"
 			+ "[HKEY_LOCAL_MACHINE\\Software\\Corvane\\SC100]\r\n"
 			+ "\"DeviceName\"=\"Dock 7\"\r\n"
+			+ "\"Path\"=\"C:\\\\Temp\\\\a \\\"b\\\"\"\r\n"
 			+ "\"Timeout\"=dword:0000001e\r\n"
 			+ "\"Blob\"=hex:01,02,ff\r\n\r\n"
 			+ "[HKEY_CURRENT_USER\\Software\\Corvane\\Long]\r\n"
@@ -79,6 +80,7 @@ namespace FENLARIA.Tests
 			Assert.Equal("<wap-provisioningdoc><characteristic type=\"registry\">"
 				+ "<characteristic type=\"HKLM\\Software\\Corvane\\SC100\">"
 				+ "<parm name=\"DeviceName\" value=\"Dock 7\" datatype=\"string\" />"
+				+ "<parm name=\"Path\" value=\"C:\\Temp\\a &quot;b&quot;\" datatype=\"string\" />"
 				+ "<parm name=\"Timeout\" value=\"30\" datatype=\"integer\" />"
 				+ "<parm name=\"Blob\" value=\"AQL/\" datatype=\"binary\" /></characteristic>"
 				+ "<characteristic type=\"HKCU\\Software\\Corvane\\Long\">"
@@ -101,6 +103,7 @@ namespace FENLARIA.Tests
 			string inf = files["_fenlaria.inf"].Replace("\r\n", "\n");
 			Assert.EndsWith("[RegSettings]\n"
 				+ "HKLM,Software\\Corvane\\SC100,DeviceName,0x00000000,\"Dock 7\"\n"
+				+ "HKLM,Software\\Corvane\\SC100,Path,0x00000000,\"C:\\Temp\\a \"\"b\"\"\"\n"
 				+ "HKLM,Software\\Corvane\\SC100,Timeout,0x00010001,30\n"
 				+ "HKLM,Software\\Corvane\\SC100,Blob,0x00000001,01,02,ff\n"
 				+ "HKCU,Software\\Corvane\\Long,Multi,0x00010000,41,00,42,00,\\\n"
