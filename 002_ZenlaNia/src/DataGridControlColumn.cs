@@ -33,7 +33,10 @@ namespace ZenlaNia
 			// The grid may abort before any Edit, while there is no control yet.
 			m_bEditing = false;
 			if (m_control != null)
+			{
 				m_control.Visible = false;
+				m_control.TextChanged -= new EventHandler(TextChanged);
+			}
 			Invalidate();
 		}
 		

@@ -171,8 +171,8 @@ namespace ZenlaNia
 				parNode = curNode;
 			}
 
-			// Throws when the table holds no rows.
-			Nodes[0].Expand();
+			if (Nodes.Count > 0)
+				Nodes[0].Expand();
 			m_lastConfigIndex = cateId;
 			return true;
 		}
@@ -181,8 +181,8 @@ namespace ZenlaNia
 		{
 			int nownum = m_curManager.Position;
 			// Tags are used as CurrencyManager positions, so a node's id must equal its row index
-			// in the table.
-			if (((int)SelectedNode.Tag) != nownum)
+			// in the table. Before any node is selected, the node at the position is selected.
+			if (SelectedNode == null || ((int)SelectedNode.Tag) != nownum)
 				SelectedNode = (TreeNode) m_tag2Node[nownum];
 		}
 
@@ -300,9 +300,8 @@ namespace ZenlaNia
 		protected override void OnClick(EventArgs e)
 		{
 			base.OnClick(e);
-			// SelectedNode may be null on a click before any selection; the lookup then throws
-			// from ListDictionary.
-			DescriptChangeEventArgs eArgs = new DescriptChangeEventArgs((string)m_node2Description[SelectedNode]);
+			// A click before any selection raises no description.
+			DescriptChangeEventArgs eArgs = new DescriptChangeEventArgs((SelectedNode == null) ? null : (string)m_node2Description[SelectedNode]);
 			DescriptionChanged(this, eArgs);
 		}
 		#endregion
@@ -781,10 +780,13 @@ namespace ZenlaNia
 				binWriter.Write((int) deItem.Value);
 			}
 
-			foreach (TreeNode node in m_tree.Nodes)
+			// One name/checked pair per dictionary entry, as FromFile reads them; an entry with
+			// no tree node is written unchecked.
+			foreach(System.Collections.DictionaryEntry deItem in m_itemDataList)
 			{
-				binWriter.Write(node.Text);
-				binWriter.Write(node.Checked);
+				int index = FindItemString((string) deItem.Key);
+				binWriter.Write((string) deItem.Key);
+				binWriter.Write(index != -1 && m_tree.Nodes[index].Checked);
 			}
 		}
 
@@ -806,8 +808,7 @@ namespace ZenlaNia
 					this.m_itemDataList.Add(key, val);
 				}
 
-				// Reads one name/checked pair per dictionary entry, so the load relies on the tree
-				// holding exactly as many nodes as m_itemDataList held when saved.
+				// Reads one name/checked pair per dictionary entry, as ToFile writes them.
 				for ( int i=0;i<listCount; i++)
 				{
 					string key = binReader.ReadString();

@@ -14,7 +14,7 @@ namespace ZenlaNia
 	{
         #region Variables
 		private System.ComponentModel.Container components = null;
-        private string m_dataType;
+        private string m_dataType = "";
         /// <summary>
         /// Keyed by display text, so adding a duplicate text throws ArgumentException.
         /// </summary>
@@ -80,8 +80,8 @@ namespace ZenlaNia
 
         public void AddItem(string text, string strVal)
         {
-            this.Items.Add(text);
             m_itemDataList.Add(text, strVal);
+            this.Items.Add(text);
         }
 
         public string GetDataString
@@ -130,7 +130,7 @@ namespace ZenlaNia
                 case "integer":
                     //Find text value in list of items
                     //.
-                    retVal = FindString(defaultVal);
+                    retVal = FindStringExact(defaultVal);
                     break;
 
                 case "hex":
@@ -148,7 +148,7 @@ namespace ZenlaNia
                         }
                     }
                     //Find the item in the combo box that matches
-                    retVal = FindString(defaultVal);            // Find the item index within combobox
+                    retVal = FindStringExact(defaultVal);       // Find the item index within combobox
                     if (retVal < 0)
                     {
                         // Unlike the other types, a miss falls back to the first item.
@@ -166,8 +166,7 @@ namespace ZenlaNia
         {
             binWriter.Write("FENLARIAComboBox");
             binWriter.Write(m_dataType);
-            // Only the item data is saved, not the Items collection, so after loading the list
-            // shows no entries until items are added again.
+            // Only the item data is saved; FromFile rebuilds the Items collection from its keys.
             binWriter.Write(Text);
 
             binWriter.Write(m_itemDataList.Count);      // int
@@ -185,6 +184,7 @@ namespace ZenlaNia
                 // Cleared before reading, so if reading fails partway the list stays partly
                 // filled.
                 m_itemDataList.Clear();
+                Items.Clear();
 
                 m_dataType = binReader.ReadString();
                 string tempTxt = binReader.ReadString();
@@ -197,6 +197,7 @@ namespace ZenlaNia
                     key = binReader.ReadString();           // string
                     val = binReader.ReadString();           // string
                     m_itemDataList.Add(key, val);
+                    Items.Add(key);
                 }
                 // Text is restored last, after the item data has been rebuilt.
                 Text = tempTxt;

@@ -104,6 +104,10 @@ namespace ZenlaNia
 				{
 					components.Dispose();
 				}
+				// The drop-down is a top-level form of its own, so the control's disposal does
+				// not reach it.
+				m_dropDown.Dispose();
+				m_checkComboBmp.Dispose();
 			}
 			base.Dispose( disposing );
 		}

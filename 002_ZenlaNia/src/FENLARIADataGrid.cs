@@ -1047,8 +1047,9 @@ namespace ZenlaNia {
 
             // Update all rows of the category
             foreach (DataRowView drv in dataView) {
-                // Rows with a DBNull control fail this cast.
-                UpdateRow((Control)drv.Row["Control"], drv.Row);
+                // Rows with a DBNull control have no editor to refresh from.
+                if (drv.Row["Control"] != DBNull.Value)
+                    UpdateRow((Control)drv.Row["Control"], drv.Row);
             }
 
             UpdateColumnWidths();
@@ -1084,9 +1085,9 @@ namespace ZenlaNia {
             if (e.Button == MouseButtons.Left) {
                 if (hti.Type == HitTestType.Cell) {
                     DataView dataView = (DataView)this.DataSource;
-                    // Uses the current row from before the click, because base.OnMouseDown has not
-                    // run yet to move it.
-                    DataRowView drv = dataView[this.CurrentRowIndex];
+                    // The clicked row decides, not the current one, which base.OnMouseDown has not
+                    // moved yet.
+                    DataRowView drv = dataView[hti.Row];
                     if ((string)drv["Status"] != "Unsupported") {
                         // DataGrid operates normally
                         base.OnMouseDown(e);
@@ -1094,8 +1095,9 @@ namespace ZenlaNia {
                     else {
                         // Param is Unsupported (meaning the description is not in the config file). 
                         // Controls are not editable.
-                        Control ctrl = (Control)drv["Control"];
-                        ctrl.Visible = false;
+                        Control ctrl = drv["Control"] as Control;
+                        if (ctrl != null)
+                            ctrl.Visible = false;
                     }
                 }
                 else if (hti.Type == HitTestType.ColumnResize) {
@@ -1186,7 +1188,7 @@ namespace ZenlaNia {
         /// Record format for each changed parameter: lineage, value, default and description as
         /// length-prefixed strings, then the control's own data. SetConfigFileChanges reads five
         /// strings, so the control's ToFile must start with its type name. A DBNull description
-        /// fails the string cast.
+        /// is written as an empty string.
         /// </summary>
         public void WriteChangesToFile(System.IO.BinaryWriter binWriter) {
             string lineage;
@@ -1198,7 +1200,7 @@ namespace ZenlaNia {
                 binWriter.Write(lineage);
                 binWriter.Write((string)row["Value"]);
                 binWriter.Write((string)row["Default"]);
-                binWriter.Write((string)row["Description"]);
+                binWriter.Write(row["Description"].ToString());
 
                 sysControl = (ISCMControl)row["Control"];
                 sysControl.ToFile(binWriter);
@@ -1235,6 +1237,8 @@ namespace ZenlaNia {
 
                         row["Status"] = Status.Changed;
                         row["Value"] = value;
+                        // The change set carries the row as loaded, not as it was before.
+                        this.m_changedRows[lineage] = row.ItemArray;
                     }
                     else {
                         // This param is Unsupported. Update entire DataRow.
@@ -1392,7 +1396,7 @@ namespace ZenlaNia {
                                     break;
 
                                 case "string":
-                                    line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam);
+                                    line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam.Replace("\\", "\\\\").Replace("\"", "\\\""));
                                     break;
 
                                 case "hexstring":
@@ -1409,7 +1413,7 @@ namespace ZenlaNia {
                                     break;
 
                                 default:
-                                    line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam);
+                                    line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam.Replace("\\", "\\\\").Replace("\"", "\\\""));
                                     break;
                             }
                         }
@@ -1728,7 +1732,7 @@ namespace ZenlaNia {
                                             break;
 
                                         case "string":
-                                            line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam);
+                                            line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam.Replace("\\", "\\\\").Replace("\"", "\\\""));
                                             break;
 
                                         case "hexstring":
@@ -1743,7 +1747,7 @@ namespace ZenlaNia {
                                             break;
 
                                         default:
-                                            line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam);
+                                            line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam.Replace("\\", "\\\\").Replace("\"", "\\\""));
                                             break;
                                     }
                                 }
@@ -1973,15 +1977,13 @@ namespace ZenlaNia {
                             switch ((String)drv.Row["DataType"]) {
                                 case "integer":
                                 case "index":
-                                    // Hex values are written as the raw strings, not converted to
-                                    // decimal, even though the datatype is marked "integer".
                                     stream.WriteAttributeString("value", strParam);
                                     stream.WriteAttributeString("datatype", "integer");
                                     break;
 
                                 case "hex":
                                 case "hexmask":
-                                    stream.WriteAttributeString("value", strParam);
+                                    stream.WriteAttributeString("value", System.Convert.ToInt32(strParam, 16).ToString());
                                     stream.WriteAttributeString("datatype", "integer");
                                     break;
 
@@ -2391,7 +2393,7 @@ namespace ZenlaNia {
 
                                         case "hex":
                                         case "hexmask":
-                                            stream.WriteAttributeString("value", strParam);
+                                            stream.WriteAttributeString("value", System.Convert.ToInt32(strParam, 16).ToString());
                                             stream.WriteAttributeString("datatype", "integer");
                                             break;
 
@@ -2575,13 +2577,13 @@ namespace ZenlaNia {
 
         /// <summary>
         /// A control being added to the grid means an editor was shown, so the current row's
-        /// description is raised to listeners. A DBNull description fails the cast, and having no
+        /// description is raised to listeners. A DBNull description is raised as null, and having no
         /// DescriptionChanged subscriber throws.
         /// </summary>
         protected override void OnControlAdded(ControlEventArgs e) {
             DataView dataView = (DataView)this.DataSource;
             if (dataView != null) {
-                String strDescript = (String)dataView[this.CurrentRowIndex]["Description"];
+                String strDescript = dataView[this.CurrentRowIndex]["Description"] as String;
                 DescriptChangeEventArgs evtArgs = new DescriptChangeEventArgs(strDescript);
                 DescriptionChanged(this, evtArgs);
             }
@@ -2750,16 +2752,16 @@ namespace ZenlaNia {
 
         /// <summary>
         /// Puts the default back into the control and then re-derives Status. Value is read from
-        /// the control before the reset, so Value holds the old data until the next update.
+        /// the control after the reset, so it holds the default's data.
         /// </summary>
         private void ResetRow(Control ctrl, DataRow row) {
             // Accept the changes
             String strLineage = GetParamLineage(row);
             ISCMControl sysControl = (ISCMControl)ctrl;
-            row["Value"] = sysControl.GetDataString;
 
             // Restore the default string (and therefore the control string) in the DataRow
             ctrl.Text = row["Default"].ToString();
+            row["Value"] = sysControl.GetDataString;
 
             string strCurCtrl = ctrl.Text;  // The one displayed
             string strBoundData = (string)row["Default"];   // The one for checking
@@ -2942,8 +2944,7 @@ namespace ZenlaNia {
 
                 // Represent the class "String" as a pass-by-ref mutable type "StringBuilder".
                 if (szTypeInC == "System.String") {
-                    // Every string parameter, not only outputs, is passed as StringBuilder. A
-                    // "value" row still stores its raw value, which can fail the invoke.
+                    // Every string parameter, not only outputs, is passed as StringBuilder.
                     szTypeInC = "System.Text.StringBuilder";
                 }
 
@@ -2970,7 +2971,7 @@ namespace ZenlaNia {
                 else {
                     if (szRole == "value") {
                         if (szTypeInC == "System.Text.StringBuilder") {
-                            parms[nIndex] = paramView[nIndex].Row["Value"];
+                            parms[nIndex] = new StringBuilder(paramView[nIndex].Row["Value"].ToString());
                         }
                         else {
                             parms[nIndex] = System.Convert.ToInt32(paramView[nIndex].Row["Value"]);

@@ -67,8 +67,20 @@ namespace ZenlaNia
 			}
 			else
 			{
+				if( disposing && components != null )
+				{
+					components.Dispose();
+				}
 				base.Dispose (disposing);
 			}
+		}
+
+		// The title-bar close box asks here, while Cancel can still keep the window open.
+		protected override void OnClosing (CancelEventArgs e)
+		{
+			if( m_bFileIsDirty && !SaveNonDefaults("closing FENLARIA", true) )
+				e.Cancel = true;
+			base.OnClosing (e);
 		}
 
 		// Load the contents of the Device Menu based on the config files that are in the FENLARIA
@@ -463,6 +475,8 @@ namespace ZenlaNia
 				unSupportedParams = m_dataGrid.CopyUnSupportedParameters;
 			}
 			
+			string oldDeviceName = m_curDeviceName;
+			ConfigFileInfo oldConfigInfo = m_curConfigInfo;
 			m_curDeviceName = mDevName;
 			if(m_device2ConfigInfo.Contains(m_curDeviceName) )
 			{
@@ -491,6 +505,12 @@ namespace ZenlaNia
 				}
 				UpdateForm( m_dataGrid.NumChangedParams, m_dataGrid.NumUnsupportParams );
 				UpdateMenuStates();
+			}
+			else
+			{
+				// The grid still shows the old template, so the old device stays current.
+				m_curDeviceName = oldDeviceName;
+				m_curConfigInfo = oldConfigInfo;
 			}
 			Cursor.Current = Cursors.Default;
 		}
@@ -724,9 +744,10 @@ namespace ZenlaNia
 				switch( drlt )
 				{
 					case DialogResult.Yes:
-						// Choosing Yes still returns true even if the user then cancels the save
-						// dialog, so the caller goes ahead anyway.
+						// If the user then cancels the save dialog the changes stay unsaved, and
+						// the caller does not go ahead.
 						OnSaveConfiguration (this, EventArgs.Empty);
+						bReturn = !m_bFileIsDirty;
 						break;
 					case DialogResult.Cancel:
 						bReturn = false; // User wants to cancel

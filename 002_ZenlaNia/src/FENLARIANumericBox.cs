@@ -263,11 +263,17 @@ namespace ZenlaNia
                             // back when a '-' is removed.
                             selStart++;
                         }
-                        // The sign keys re-parse the text without a guard, so unparsable text
-                        // (such as "0x" alone) throws here. The result is written in decimal even
-                        // in hex mode; for example "0x1f" in base 16 becomes "-31".
-                        val = -Math.Abs(Convert.ToInt32(tempTxt, m_nBase));
-                        Text = val.ToString();
+                        // The sign keys re-parse the text; unparsable text (such as "0x" alone) is
+                        // left as it is. The result is written in the current base; for example
+                        // "0x1f" in base 16 becomes "0xffffffe1", which is -31.
+                        try
+                        {
+                            val = -Math.Abs(Convert.ToInt32(tempTxt, m_nBase));
+                            Text = (m_nBase == 16) ? "0x" + Convert.ToString(val, 16) : val.ToString();
+                        }
+                        catch (Exception)
+                        {
+                        }
                         e.Handled = true;
                     }
                         // Process positive values
@@ -277,8 +283,14 @@ namespace ZenlaNia
                         {
                             selStart--;
                         }
-                        val = Math.Abs(Convert.ToInt32(tempTxt, m_nBase));
-                        Text = val.ToString();
+                        try
+                        {
+                            val = Math.Abs(Convert.ToInt32(tempTxt, m_nBase));
+                            Text = (m_nBase == 16) ? "0x" + Convert.ToString(val, 16) : val.ToString();
+                        }
+                        catch (Exception)
+                        {
+                        }
                         e.Handled = true;
                     }
                         // Only process numbers
@@ -430,9 +442,8 @@ namespace ZenlaNia
 
             bool enablePaste = false;
 
-            // Paste is enabled only when the clipboard holds a boxed int; plain text does not
-            // enable it.
-            if (dataObj.GetDataPresent(typeof(int)))
+            // Paste is enabled when the clipboard holds text.
+            if (dataObj.GetDataPresent(DataFormats.Text))
             {
                 enablePaste = true;
             }
@@ -616,12 +627,13 @@ namespace ZenlaNia
             try
             {
                 m_dataType  = binReader.ReadString();
-                // Text is assigned while the previous base is still in effect, and the menu check
-                // mark is not updated to match the restored base.
+                // Text is assigned while the previous base is still in effect; the menu check
+                // mark follows the restored base.
                 Text        = binReader.ReadString();
                 m_nBase     = binReader.ReadInt32();            // int
                 m_nMin      = binReader.ReadInt32();
                 m_nMax      = binReader.ReadInt32();
+                m_miHexDisplay.Checked = (m_nBase == 16);
             }
             catch (IndexOutOfRangeException)
             {

@@ -12,7 +12,7 @@ namespace ZenlaNia
     public class FENLARIANumericUpDwn : NumericUpDown, ISCMControl
     {
         private System.ComponentModel.Container components;
-        private string m_dataType;
+        private string m_dataType = "";
         protected ListDictionary m_itemDataList = new ListDictionary(); 
 
         #region Constructor/Destructor

@@ -25,6 +25,7 @@ namespace ZenlaNia
 			/// Add the following lines to support the Windows Forms Designer under Visual Studio .NET 
 			container.Add(this);
 			InitializeComponent();
+            m_maskChar = '\u2022';
             m_encryptMethod = null;
         }
 
@@ -82,9 +83,9 @@ namespace ZenlaNia
 		#endregion
 
         /// <summary>
-        /// For "hex" and "hexstring" only digits and letters up to 'f' in either case are let
-        /// through. Every other character is marked handled before the base class sees it. Letters
-        /// outside ASCII compare above 'f' and are rejected too.
+        /// For "hex" and "hexstring" only digits, letters up to 'f' in either case and control keys
+        /// such as backspace are let through. Every other character is marked handled before the
+        /// base class sees it. Letters outside ASCII compare above 'f' and are rejected too.
         /// </summary>
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
@@ -100,7 +101,7 @@ namespace ZenlaNia
                                 if (Char.ToLower(e.KeyChar) > 'f')
                                     e.Handled = true;
                             }
-                            else
+                            else if (!Char.IsControl(e.KeyChar))
                                 e.Handled = true;
                         }
                     }

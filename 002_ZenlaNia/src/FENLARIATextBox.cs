@@ -12,7 +12,7 @@ namespace ZenlaNia
     {
         #region Variables
 
-        protected string m_dataType;
+        protected string m_dataType = "";
 
         private System.ComponentModel.Container components = null;
         #endregion

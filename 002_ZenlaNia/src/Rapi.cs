@@ -444,11 +444,7 @@ namespace ZenlaNia
 		/// </summary>
 		public int PutFile(string remoteFile, string localFile)
 		{
-			IntPtr hFile = CeCreateFile(remoteFile, ACCESS.WRITE, SHARE.WRITE, 0, ACTION.CREATE_ALWAYS, FILEFLAGATT.ATTRIBUTE_NORMAL, 0);
-			if(hFile == INVALID_HANDLE_VALUE)
-			{
-				return 0;
-			}
+			// The local file is opened first, so a missing one leaves the device file as it was.
 			FileStream fsLocal;
 			try
 			{
@@ -456,7 +452,12 @@ namespace ZenlaNia
 			}
 			catch(Exception)
 			{
-				CeCloseHandle(hFile);
+				return 0;
+			}
+			IntPtr hFile = CeCreateFile(remoteFile, ACCESS.WRITE, SHARE.WRITE, 0, ACTION.CREATE_ALWAYS, FILEFLAGATT.ATTRIBUTE_NORMAL, 0);
+			if(hFile == INVALID_HANDLE_VALUE)
+			{
+				fsLocal.Close();
 				return 0;
 			}
 			Byte[] data = new Byte[4096];

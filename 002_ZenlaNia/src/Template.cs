@@ -320,6 +320,7 @@ namespace ZenlaNia
 
 			foreach(DataRow rowOut in dmRowsOut)
 			{
+				lastFilteredValue = "";
 
 				foreach(DataRow rowIn in dmRowsIn)
 				{
@@ -342,8 +343,8 @@ namespace ZenlaNia
 						
 						// Update the value in the 'registery' child table of Template
 						filter = drvParmRow.Row["name"].ToString();
-						// A parm name equal to the one just handled is skipped, so only the first
-						// match of a repeated name updates a default.
+						// A parm name equal to the one just handled for this registry entry is
+						// skipped, so only its first match updates the default.
 						if(filter == lastFilteredValue)
 							continue;
 						lastFilteredValue = filter;
@@ -551,7 +552,10 @@ namespace ZenlaNia
 
 			DataRowCollection dmRows  = m_dsTemplate.Tables["Registry"].Rows;
 			if(dmRows.Count == 0)
+			{
+				rapi.Uninit();
 				return false;
+			}
 
 			DataView dvTemplateconfigparam  = new DataView(m_dsTemplate.Tables["configparam"]);
 			DataView dvTemplatecontrol      = new DataView(m_dsTemplate.Tables["control"]);
@@ -582,17 +586,16 @@ namespace ZenlaNia
 				
 				// Get the associated control row
 				dvTemplatecontrol.RowFilter = string.Format("ConfigParam_Id = '{0}'",row["ConfigParam_Id"]);
-				// A missing control or configparam ends the whole pass, and Uninit is skipped on
-				// this path.
+				// A missing control or configparam skips this entry only.
 				if(dvTemplatecontrol.Count == 0)
-					break;
+					continue;
 
 				drvTemplateControl = dvTemplatecontrol[0];
 
 				// Get the associated configparam row 
 				dvTemplateconfigparam.RowFilter = string.Format("ConfigParam_Id = '{0}'",row["ConfigParam_Id"]);
 				if(dvTemplateconfigparam.Count == 0)
-					break;
+					continue;
 
 				drvTemplateConfigParam = dvTemplateconfigparam[0];
 
@@ -610,23 +613,26 @@ namespace ZenlaNia
 						//Get the structure
 						dvTemplatestructure.RowFilter = string.Format("name = '{0}'",drvTemplateConfigParam["structure"]);
 						if(dvTemplatestructure.Count == 0)
-							break;
+							continue;
 								
 						DataRowView drvTemplatestructure = dvTemplatestructure[0];
 								
 						//Get the members
 						dvTemplatemember.RowFilter = string.Format("structure_id = '{0}'",drvTemplatestructure["structure_id"]);
 						if(dvTemplatemember.Count == 0)
-							break;
+							continue;
 								
 								
 						binOffset= 0;
 						foreach(DataRowView drvTemplateMember in dvTemplatemember)
 						{
 							// Here the device value is already a hex string, two characters per
-							// byte, so every length is doubled. Unlike in UpdateTemplate, string
-							// members are not doubled again.
+							// byte, so every length is doubled. As in UpdateTemplate, string
+							// members, two bytes a character, are doubled again.
 							binLength = Convert.ToInt32(drvTemplateMember["length"].ToString())* 2;
+							string memberType = drvTemplateMember["type"].ToString().ToLower();
+							if(memberType == "string" || memberType == "tchar")
+								binLength = binLength *2;
 							if(drvTemplateConfigParam["Member"].ToString() == drvTemplateMember["name"].ToString())
 							{
 							
@@ -665,7 +671,6 @@ namespace ZenlaNia
 						break;
 				}
 			}
-			// Reached only when the loop completes without a break.
 			rapi.Uninit();
 			return true;
 		}

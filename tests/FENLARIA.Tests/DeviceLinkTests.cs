@@ -50,6 +50,18 @@ namespace FENLARIA.Tests
 			Assert.Equal("0000000001", Ui.Row(form, "SerialNumber")["Default"]);
 			Assert.Equal("Default", Ui.Status(form, "DeviceName"));
 			Ui.Close(form);
+
+			// Past a parameter with no editor, a structure's string member takes two bytes a
+			// character, and the members after it start behind it.
+			const string Key101 = "HKEY_LOCAL_MACHINE\\Software\\Corvane\\SC101";
+			Device(Key101 + "\tNote\tstring\tmemo", Key101 + "\tModel\tstring\tSC101B",
+				Key101 + "\\Label\tLabel\tbinary\t410062006300000003000000");
+			form = Ui.Start("SC101", Ui.SC101);
+			Ui.Menu(form, "menuItemDefaultsFromDevice");
+			Assert.Equal("memo", Ui.Row(form, "Note")["Default"]);
+			Assert.Equal("Abc", Ui.Row(form, "Owner")["Default"]);
+			Assert.Equal("3", Ui.Row(form, "Copies")["Default"]);
+			Ui.Close(form);
 		}
 
 		/// <summary>
@@ -84,6 +96,21 @@ namespace FENLARIA.Tests
 			Ui.Menu(form, "menuItemViewTemplate");
 			Assert.Equal("SC100", Ui.Field<StatusBarPanel>(form, "m_curDevicePanel").Text);
 			Assert.True(Ui.Field<MenuItem>(form, "menuItemOpenConfig").Enabled);
+
+			// With the status DLL missing beside the exe, the device's copy stays as it was.
+			string dll = Path.Combine(Application.StartupPath, "FENLARIAGetStatus.dll");
+			File.WriteAllText(Path.Combine(device, "temp", "FENLARIAGetStatus.dll"), "kept");
+			File.Move(dll, dll + ".away");
+			try
+			{
+				Ui.Menu(form, "menuItemViewStatus");
+				Await(() => StatusText(form) == "Error getting status from device.");
+				Assert.Equal("kept", File.ReadAllText(Path.Combine(device, "temp", "FENLARIAGetStatus.dll")));
+			}
+			finally
+			{
+				File.Move(dll + ".away", dll);
+			}
 			Ui.Close(form);
 		}
 

@@ -51,6 +51,9 @@ namespace FENLARIA.Tests
 				"\"ScanSettings\"=hex:\\",
 				"      06,00,00,00,01,00,00,00",
 				"", "" }), Export(form, "menuItemCreateAllRegFile", "all.reg"), ignoreLineEndingDifferences: true);
+
+			Ui.Edit(form, "DeviceName", "C:\\Dock \"7\"");
+			Assert.Contains("\"DeviceName\"=\"C:\\\\Dock \\\"7\\\"\"", Export(form, "menuItemCreateRegFile", "quoted.reg"));
 			Ui.Close(form);
 		}
 
@@ -65,7 +68,7 @@ namespace FENLARIA.Tests
 			XmlDocument delta = new XmlDocument();
 			delta.LoadXml(Export(form, "menuItemCreateXmlFile", "changes.xml"));
 			Assert.Equal("<wap-provisioningdoc><characteristic type=\"registry\"><characteristic type=\"HKLM\\Software\\Corvane\\SC100\\Scanning\">"
-				+ "<parm name=\"Symbologies\" value=\"0x7\" datatype=\"integer\" /></characteristic></characteristic></wap-provisioningdoc>", delta.OuterXml);
+				+ "<parm name=\"Symbologies\" value=\"7\" datatype=\"integer\" /></characteristic></characteristic></wap-provisioningdoc>", delta.OuterXml);
 
 			XmlDocument all = new XmlDocument();
 			all.LoadXml(Export(form, "menuItemCreateAllXmlFile", "all.xml"));

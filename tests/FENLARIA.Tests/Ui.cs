@@ -153,13 +153,40 @@ namespace FENLARIA.Tests
 		#region FENLARIA
 
 		/// <summary>
-		/// Starts FENLARIA on the sample device, as "FENLARIA.exe /device:SC100" does.
+		/// Starts FENLARIA on the device, as "FENLARIA.exe /device:SC100" does. A template of the
+		/// test's own is written beside the exe as Other.sct until Close.
 		/// </summary>
-		public static FENLARIAForm Start()
+		public static FENLARIAForm Start(string device = "SC100", string template = null)
 		{
-			FENLARIAForm form = new FENLARIAForm("SC100");
+			if (template != null)
+				File.WriteAllText(OtherTemplate, template);
+			FENLARIAForm form = new FENLARIAForm(device);
 			Assert.Empty(Answering(DialogResult.OK, () => form.Show()));
 			return form;
+		}
+
+		/// <summary>
+		/// A template whose Note has no description, whose Model has no editor, and whose Label
+		/// structure starts with a string member.
+		/// </summary>
+		public const string SC101 = @"<scmconfigfile><device name='SC101'/><scmfile version='1.0'/>
+			<ConfigCategory type='Device'><CategoryDescription string='Printer.'/><RegKey name='[HKEY_LOCAL_MACHINE\Software\Corvane\SC101]'/>
+			<ConfigParam name='Note' default='' datatype='string'><Control type='TextBox'/>
+				<Registry key='[HKEY_LOCAL_MACHINE\Software\Corvane\SC101]' value='Note'/></ConfigParam>
+			<ConfigParam name='Model' default='SC101' datatype='string'><Description string='Model.'/>
+				<Registry key='[HKEY_LOCAL_MACHINE\Software\Corvane\SC101]' value='Model'/></ConfigParam>
+			<ConfigCategory type='Label'><CategoryDescription string='Labels.'/><RegKey name='[HKEY_LOCAL_MACHINE\Software\Corvane\SC101\Label]'/>
+			<ConfigParam name='Owner' default='' datatype='string' structure='Label' member='Owner'><Description string='Owner.'/><Control type='TextBox'/>
+				<Registry key='[HKEY_LOCAL_MACHINE\Software\Corvane\SC101\Label]' value='Label'/></ConfigParam>
+			<ConfigParam name='Copies' default='1' datatype='integer' structure='Label' member='Copies'><Description string='Copies.'/><Control type='TextBox'/>
+				<Registry key='[HKEY_LOCAL_MACHINE\Software\Corvane\SC101\Label]' value='Label'/></ConfigParam>
+			</ConfigCategory></ConfigCategory>
+			<Structure name='Label' length='12'><Member name='Owner' type='string' length='4'/><Member name='Copies' type='integer' length='4'/></Structure>
+			</scmconfigfile>";
+
+		static string OtherTemplate
+		{
+			get { return Path.Combine(Application.StartupPath, "Other.sct"); }
 		}
 
 		/// <summary>
@@ -168,6 +195,7 @@ namespace FENLARIA.Tests
 		public static void Close(FENLARIAForm form)
 		{
 			Answering(DialogResult.No, () => form.Dispose());
+			File.Delete(OtherTemplate);
 		}
 
 		public static List<string> Menu(FENLARIAForm form, string menuItem, params string[] files)
