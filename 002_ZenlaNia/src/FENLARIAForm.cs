@@ -178,10 +178,11 @@ namespace ZenlaNia
 			bool parsingFile = true;
 
 			string newName;
+			XmlTextReader reader = null;
 
 			try
 			{
-				XmlTextReader reader = new XmlTextReader (strFilePath);
+				reader = new XmlTextReader (strFilePath);
 				// With no resolver, external entities and DTDs referenced by a template are not
 				// fetched while probing it.
 				reader.XmlResolver = null;
@@ -254,8 +255,9 @@ namespace ZenlaNia
 			}
 			catch(XmlException)
 			{
-				// Only XmlException is handled here. Other exceptions from opening the file reach
-				// the caller, and on this path the reader is not closed.
+				// Only XmlException is handled here, and the reader is closed. Other exceptions
+				// from opening the file reach the caller.
+				reader.Close();
 				bSuccess = false;
 			}
 
