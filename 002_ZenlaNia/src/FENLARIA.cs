@@ -300,7 +300,7 @@ namespace ZenlaNia
 		protected override void OnClick(EventArgs e)
 		{
 			base.OnClick(e);
-			// A click before any selection raises no description.
+			// A click before any selection raises an empty description.
 			DescriptChangeEventArgs eArgs = new DescriptChangeEventArgs((SelectedNode == null) ? null : (string)m_node2Description[SelectedNode]);
 			DescriptionChanged(this, eArgs);
 		}
