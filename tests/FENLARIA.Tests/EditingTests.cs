@@ -6,6 +6,16 @@ namespace FENLARIA.Tests
 {
 	public class EditingTests
 	{
+		/// <summary>
+		/// Right-clicks the name of the grid's row, then chooses "Reset to default".
+		/// </summary>
+		static void ResetToDefault(FENLARIADataGrid grid, int row)
+		{
+			System.Drawing.Rectangle cell = grid.GetCellBounds(row, 1);
+			Ui.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
+			grid.ContextMenu.MenuItems[0].PerformClick();
+		}
+
 		[Fact]
 		public void EditsAreCountedAndResetsBringTheDefaultsBack()
 		{
@@ -16,11 +26,8 @@ namespace FENLARIA.Tests
 			Assert.Equal("Changed", Ui.Status(form, "Volume"));
 			Assert.Equal(": 2", Ui.ChangedCount(form));
 
-			// Right-click on the row's name, then "Reset to default".
 			FENLARIADataGrid grid = Ui.Grid(form);
-			System.Drawing.Rectangle cell = grid.GetCellBounds(grid.CurrentRowIndex, 1);
-			Ui.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
-			grid.ContextMenu.MenuItems[0].PerformClick();
+			ResetToDefault(grid, grid.CurrentRowIndex);
 			Assert.Equal("Default", Ui.Status(form, "Volume"));
 			Assert.Equal("5", Ui.Row(form, "Volume")["Value"]);
 			Assert.Equal(": 1", Ui.ChangedCount(form));
@@ -32,9 +39,7 @@ namespace FENLARIA.Tests
 			// A text row reset once its editor has closed gets the default's value back too.
 			Ui.Edit(form, "DeviceName", "Dock8");
 			Ui.Edit(form, "Language", editor => { });
-			cell = grid.GetCellBounds(0, 1);
-			Ui.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
-			grid.ContextMenu.MenuItems[0].PerformClick();
+			ResetToDefault(grid, 0);
 			Assert.Equal("SC100", Ui.Row(form, "DeviceName")["Value"]);
 			Ui.Close(form);
 		}
