@@ -344,7 +344,7 @@ namespace ZenlaNia {
             this.m_paramLineage2Row.Clear();
 
             // The Graphics object is only used to measure parameter names for the Parameter column
-            // width. It is not disposed here.
+            // width, and is disposed once every row is measured.
             Graphics g = this.CreateGraphics();
 
             DataRow[] array_datarow;
@@ -431,6 +431,7 @@ namespace ZenlaNia {
                 strParamLineage = (string) row["Param"] + "|" + GetCategoryLineage((int) row["Category"], dataSet);
                 this.m_paramLineage2Row.Add(strParamLineage, row);
             }
+            g.Dispose();
             // AcceptChanges leaves the loaded rows Unchanged, so later edits are the only pending
             // changes in the table.
             this.m_dataTable.AcceptChanges();
@@ -1318,6 +1319,7 @@ namespace ZenlaNia {
         /// </summary>
         public void CreateRegFile(string fileName) {
             System.IO.StreamWriter stream = new System.IO.StreamWriter(fileName);
+            try {
 
             DataView dataView = new DataView(this.m_dataTable);
             DataView memberView = new DataView(this.m_memberTable);
@@ -1557,7 +1559,10 @@ namespace ZenlaNia {
                 }
                 stream.WriteLine();
             }
-            stream.Close();
+            }
+            finally {
+                stream.Close();
+            }
         }
 
         /// <summary>
@@ -1567,6 +1572,7 @@ namespace ZenlaNia {
         /// </summary>
         public void CreateDeltaRegFile(string fileName) {
             System.IO.StreamWriter stream = new System.IO.StreamWriter(fileName);
+            try {
 
             DataView dataView = new DataView(this.m_dataTable);
             DataView memberView = new DataView(this.m_memberTable);
@@ -1864,12 +1870,16 @@ namespace ZenlaNia {
                 }
             }
             stream.Flush();
-            stream.Close();
+            }
+            finally {
+                stream.Close();
+            }
         }
 
         // Write validation registry into XML file
         public void CreateXmlFile(string fileName) {
             XmlTextWriter stream = new XmlTextWriter(fileName, null);
+            try {
 
             DataView dataView = new DataView(this.m_dataTable);
             DataView memberView = new DataView(this.m_memberTable);
@@ -2146,7 +2156,10 @@ namespace ZenlaNia {
 
             #endregion
             stream.Flush();
-            stream.Close();
+            }
+            finally {
+                stream.Close();
+            }
         }
 
         /// <summary>
@@ -2204,6 +2217,7 @@ namespace ZenlaNia {
         /// </summary>
         public void CreateDeltaXmlFile(string fileName) {
             XmlTextWriter stream = new XmlTextWriter(fileName, null);
+            try {
 
             DataView dataView = new DataView(this.m_dataTable);
             DataView memberView = new DataView(this.m_memberTable);
@@ -2535,7 +2549,10 @@ namespace ZenlaNia {
                 stream.WriteEndElement(); // end wap-provisioningdoc 
             }
             stream.Flush();
-            stream.Close();
+            }
+            finally {
+                stream.Close();
+            }
         }
 
         public void CreateDeltaCpfFile(string fileName) {

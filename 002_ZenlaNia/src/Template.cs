@@ -78,12 +78,13 @@ namespace ZenlaNia
 				// fetched.
 				xtr.XmlResolver = null;
 				m_dsQueryResult.ReadXml(xtr);
-				// The reader and stream are closed only on success. On an exception both stay open
-				// until collected.
 				xtr.Close();
 			}
 			catch(Exception x)
 			{
+				// The stream is open only if it was created; closing it releases the file.
+				if(fs != null)
+					fs.Close();
 				string MsgText = 
 					string.Format("Cannot open the configuration file\r{0}\r\rIt contains the following error:\r{1}",fileName,x.Message);
 				MessageBox.Show(MsgText,"Warning!");
@@ -215,9 +216,7 @@ namespace ZenlaNia
 			DateTime dt = System.DateTime.Now;
 			string dateStr;
 
-			// "hh" is the 12-hour clock, so a morning time and an evening time can produce the
-			// same stamp.
-			dateStr = dt.ToString("yyyyMMddhhmmss");
+			dateStr = dt.ToString("yyyyMMddHHmmss");
 
 			return dateStr;
 		}
