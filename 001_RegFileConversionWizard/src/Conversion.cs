@@ -19,6 +19,14 @@ namespace RegFileConversionWizard
 
         #region Methods
         /// <summary>
+        /// A .reg string value's text with its escapes (\\ and \") decoded.
+        /// </summary>
+        private static string UnescapeRegString(string value)
+        {
+            return Regex.Replace(value, @"\\(.)", "$1");
+        }
+
+        /// <summary>
         /// Writes a wap-provisioningdoc with one outer registry characteristic and one nested
         /// characteristic per .reg section. Returns false if regfile is missing or has no section;
         /// in the second case the XML file is still written.
@@ -129,7 +137,7 @@ namespace RegFileConversionWizard
                     if (arrKeys[1].StartsWith("\"")) // String value
                     {
                         // The outer quotes are removed and the .reg escapes (\\ and \") decoded.
-                        s = Regex.Replace(arrKeys[1].Substring(1, arrKeys[1].Length - 2), @"\\(.)", "$1");
+                        s = UnescapeRegString(arrKeys[1].Substring(1, arrKeys[1].Length - 2));
                         xmlWriter.WriteAttributeString("value", s);
                         xmlWriter.WriteAttributeString("datatype", "string");
                     }
@@ -390,7 +398,7 @@ namespace RegFileConversionWizard
 
                     if (arrKeys[1].StartsWith("\"")) // String value
                     {
-                        sValue = Regex.Replace(arrKeys[1].Substring(1, arrKeys[1].Length - 2), @"\\(.)", "$1");
+                        sValue = UnescapeRegString(arrKeys[1].Substring(1, arrKeys[1].Length - 2));
 						// The decoded text is written quoted, with its quotes doubled as INF wants,
 						// giving for example: HKCU,Software\X,Name,0x00000000,"text".
 						sWriter.WriteLine(s + "," + sPath + "," + sValueName + "," + sStringType + ",\"" + sValue.Replace("\"", "\"\"") + "\"");

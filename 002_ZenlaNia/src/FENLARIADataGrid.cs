@@ -1312,6 +1312,13 @@ namespace ZenlaNia {
         }
 
         /// <summary>
+        /// A .reg string value with its backslashes and quotes escaped, for both .reg exports.
+        /// </summary>
+        private static string EscapeRegString(string value) {
+            return value.Replace("\\", "\\\\").Replace("\"", "\\\"");
+        }
+
+        /// <summary>
         /// Writes a .reg style file with every exported parameter, grouped by key. Plain values go
         /// as dword, string or hex(7) lines. Struct members are merged into each struct's member
         /// table and written as one hex: value. Keys that start with "?" only feed the checksum
@@ -1398,7 +1405,7 @@ namespace ZenlaNia {
                                     break;
 
                                 case "string":
-                                    line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam.Replace("\\", "\\\\").Replace("\"", "\\\""));
+                                    line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, EscapeRegString(strParam));
                                     break;
 
                                 case "hexstring":
@@ -1415,7 +1422,7 @@ namespace ZenlaNia {
                                     break;
 
                                 default:
-                                    line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam.Replace("\\", "\\\\").Replace("\"", "\\\""));
+                                    line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, EscapeRegString(strParam));
                                     break;
                             }
                         }
@@ -1738,7 +1745,7 @@ namespace ZenlaNia {
                                             break;
 
                                         case "string":
-                                            line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam.Replace("\\", "\\\\").Replace("\"", "\\\""));
+                                            line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, EscapeRegString(strParam));
                                             break;
 
                                         case "hexstring":
@@ -1753,7 +1760,7 @@ namespace ZenlaNia {
                                             break;
 
                                         default:
-                                            line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, strParam.Replace("\\", "\\\\").Replace("\"", "\\\""));
+                                            line = String.Format("\"{0}\"=\"{1}\"", rowIndex.Value, EscapeRegString(strParam));
                                             break;
                                     }
                                 }
