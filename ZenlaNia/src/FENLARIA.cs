@@ -242,9 +242,7 @@ namespace ZenlaNia
 					drow[0] = curNode.Tag;
 					drow[1] = curNode.Text;
 
-					object obj = new object();
-					obj = parentTag;
-					drow[2] = obj;
+					drow[2] = parentTag;
 					dataTable.Rows.Add(drow);
 					parentTag = curNode.Tag;
 					tncoll.Add(curNode);
@@ -700,7 +698,7 @@ namespace ZenlaNia
 		{ 
 			// This overload adds no tree node, so the item can be looked up for a mask but never
 			// shown or checked.
-			m_itemDataList.Add( (object)text, 0);
+			m_itemDataList.Add( text, 0);
 		}
 	
 		public override void AddItem(string text, string strVal)

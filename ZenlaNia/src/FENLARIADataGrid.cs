@@ -711,38 +711,38 @@ namespace ZenlaNia {
             String strControlType = drControl["type"].ToString();
             switch (strControlType) {
                 case "ComboBox":
-                    newControl = (Control)CreateComboBox(drParam, drControl);
+                    newControl = CreateComboBox(drParam, drControl);
                     break;
 
                 case "ComboListBox":
-                    newControl = (Control)CreateComboListBox(drParam, drControl);
+                    newControl = CreateComboListBox(drParam, drControl);
                     break;
 
                 case "ComboCheckBox":
-                    newControl = (Control)CreateComboCheckBox(drParam, drControl);
+                    newControl = CreateComboCheckBox(drParam, drControl);
                     break;
 
                 case "TextBox":
                     // Text, read-only, numeric and IP boxes read "Default" with a capital D. This
                     // column lookup depends on DataTable's case-insensitive column names when
                     // there is no exact-case match.
-                    newControl = (Control)new FENLARIATextBox((String)drParam["datatype"]);
+                    newControl = new FENLARIATextBox((String)drParam["datatype"]);
                     newControl.Text = (string)drParam["Default"];
                     newControl.Select();
                     break;
 
                 case "ReadOnlyBox":
-                    newControl = (Control)new FENLARIAReadOnlyBox((String)drParam["datatype"]);
+                    newControl = new FENLARIAReadOnlyBox((String)drParam["datatype"]);
                     newControl.Text = (string)drParam["Default"];
                     newControl.Select();
                     break;
 
                 case "PasswordBox":
-                    newControl = (Control)CreatePasswordBox(drParam, drControl);
+                    newControl = CreatePasswordBox(drParam, drControl);
                     break;
 
                 case "NumericBox":
-                    newControl = (Control)CreateNumericBox(drParam, drControl);
+                    newControl = CreateNumericBox(drParam, drControl);
                     newControl.Text = (string)drParam["Default"];
                     newControl.Select();
                     break;
@@ -1000,9 +1000,9 @@ namespace ZenlaNia {
                 numUpDwn.Value = System.Convert.ToInt32((string)drParam["Default"]);
             }
             catch {
-                numUpDwn.Maximum = (decimal)10;
-                numUpDwn.Minimum = (decimal)0;
-                numUpDwn.Increment = (decimal)1;
+                numUpDwn.Maximum = 10;
+                numUpDwn.Minimum = 0;
+                numUpDwn.Increment = 1;
             }
 
             return numUpDwn;
@@ -1357,7 +1357,7 @@ namespace ZenlaNia {
             foreach (DictionaryEntry regInfo in this.m_regKeyInfo) {
                 // A key beginning with "?" marks a checksum key. Its rows are collected by value
                 // name and not written as values.
-                bChecksumKey = (bool)regInfo.Key.ToString().Substring(0, 1).Equals("?");
+                bChecksumKey = regInfo.Key.ToString().Substring(0, 1).Equals("?");
 
                 //  Write the reg-key path first
                 if (!bChecksumKey) {
@@ -1925,7 +1925,7 @@ namespace ZenlaNia {
 
             foreach (DictionaryEntry regInfo in this.m_regKeyInfo) {
                 // If "?" exists, then enable support for dynamic reg key name - i.e. "Checksum".
-                isChecksumKey = (Boolean)regInfo.Key.ToString().Substring(0, 1).Equals("?");
+                isChecksumKey = regInfo.Key.ToString().Substring(0, 1).Equals("?");
 
                 //  Write the reg-key path first
                 if (!isChecksumKey) {
@@ -2263,7 +2263,7 @@ namespace ZenlaNia {
 
             foreach (DictionaryEntry regInfo in this.m_regKeyInfo) {
                 // If "?" exists, then enable support for dynamic reg key name - i.e. "Checksum".
-                isChecksumKey = (Boolean)regInfo.Key.ToString().Substring(0, 1).Equals("?");
+                isChecksumKey = regInfo.Key.ToString().Substring(0, 1).Equals("?");
 
                 if (isChecksumKey) {
                     // A checksum key looks like "?[path]", so the first two and the last character

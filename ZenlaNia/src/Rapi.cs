@@ -15,7 +15,7 @@ namespace ZenlaNia
 		// rapi wrapers		
 		#region Constants
 		
-		public static IntPtr INVALID_HANDLE_VALUE = new IntPtr((int)-1);
+		public static IntPtr INVALID_HANDLE_VALUE = new IntPtr(-1);
 		
 		[Flags()]
 		public enum ACCESS : uint

@@ -18,12 +18,12 @@ namespace ZenlaNia
         private const int   WM_PAINT      = 0x000F;
         private const int   WM_USER       = 0x0400;
 
-        private const int IPM_CLEARADDRESS = (int)WM_USER+100;
-        private const int IPM_SETADDRESS = (int)WM_USER+101;
-        private const int IPM_GETADDRESS = (int)WM_USER+102;
-        private const int IPM_SETRANGE = (int)WM_USER+103;
-        private const int IPM_SETFOCUS = (int)WM_USER+104;
-        private const int IPM_ISBLANK = (int)WM_USER+105;
+        private const int IPM_CLEARADDRESS = WM_USER+100;
+        private const int IPM_SETADDRESS = WM_USER+101;
+        private const int IPM_GETADDRESS = WM_USER+102;
+        private const int IPM_SETRANGE = WM_USER+103;
+        private const int IPM_SETFOCUS = WM_USER+104;
+        private const int IPM_ISBLANK = WM_USER+105;
 
         private const int ICC_INTERNET_CLASSES = 0x000000800; 
         #endregion
@@ -141,7 +141,7 @@ namespace ZenlaNia
 				// IPAddress(long) reads its lowest byte as the first octet, so this gives back
 				// 192.168.1.10. The uint cast keeps the value from going negative when the top bit
 				// is set.
-				return new System.Net.IPAddress((long)(uint) IPAddress.NetworkToHostOrder(ip));
+				return new System.Net.IPAddress((uint) IPAddress.NetworkToHostOrder(ip));
 			}
 			set
 			{
