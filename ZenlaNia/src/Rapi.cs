@@ -310,19 +310,19 @@ namespace ZenlaNia
 			switch(SplitStr[0])
 			{
 				case "HKEY_CURRENT_USER":
-					root = 0x80000001;
+					root = (uint)RegistryHive.HKEY_CURRENT_USER;
 					break;
 
 				case "HKEY_LOCAL_MACHINE":
-					root = 0x80000002;
+					root = (uint)RegistryHive.HKEY_LOCAL_MACHINE;
 					break;
 
 				case "HKEY_CLASSES_ROOT":
-					root = 0x80000000;
+					root = (uint)RegistryHive.HKEY_CLASSES_ROOT;
 					break;
 
 				case "HKEY_USERS":
-					root = 0x80000003;
+					root = (uint)RegistryHive.HKEY_USERS;
 					break;
 
 				// Unknown hive names return an empty string, the same as every other failure.
@@ -340,28 +340,28 @@ namespace ZenlaNia
 				{
 					// Binary data is rendered as two hex digits per byte with no separators, e.g.
 					// bytes 0A 1F give "0A1F".
-					case 3:
+					case (int)RegistryValueType.REG_BINARY:
 						QueryStr = "";
 						for(res=0;res<datasize;res++)
 							QueryStr += System.BitConverter.ToString(pValue,(int)res,1);
 						return QueryStr;
-					case 4:
+					case (int)RegistryValueType.REG_DWORD:
 						// Reads the first 4 bytes little-endian as a signed int, so 0xFFFFFFFF
 						// gives "-1".
 						return System.BitConverter.ToInt32(pValue,0).ToString();
-					case 2:
+					case (int)RegistryValueType.REG_EXPAND_SZ:
 						QueryStr = "";
 						// Strings are UTF-16; the last 2 bytes, the terminating null, are skipped.
 						// A 4 byte value "A\0" gives "A".
 						for(res=0;res<datasize-2;res+=2)
 							QueryStr += System.Convert.ToString(System.BitConverter.ToChar(pValue,(int)res));
 						return QueryStr;
-					case 1:
+					case (int)RegistryValueType.REG_SZ:
 						QueryStr = "";
 						for(res=0;res<datasize-2;res+=2)
 							QueryStr += System.Convert.ToString(System.BitConverter.ToChar(pValue,(int)res));
 						return QueryStr;
-					case 7:
+					case (int)RegistryValueType.REG_MULTI_SZ:
 						QueryStr = "";
 						// Multi-string data keeps every UTF-16 unit, so the embedded separators
 						// and terminating nulls stay in the result.
